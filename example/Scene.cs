@@ -46,7 +46,6 @@ public class Scene {
 		enemy.AddComponent<animationPlay> ();
 		var plane = new GameObject ("Plane");
 		plane.transform.parent = enemy.transform;
-		plane.transform.position = enemy.transform.position;
 		Box ("Body", "Terrorist", 0, plane.transform, new Vector3 (0, 0, 10), new Vector3 (0.8f, 1.4f, 0.4f));
 		Box ("Head", "TerroristHead", 0, plane.transform, new Vector3 (0, 0.9f, 10), new Vector3 (0.4f, 0.4f, 0.4f));
 		zone = Box ("Alert Zone", "Untagged", 12, enemy.transform, new Vector3 (0, 0, 10), new Vector3 (10, 4, 10)).gameObject.AddComponent<trigger> ();
@@ -83,6 +82,7 @@ public class Scene {
 
 	public string Run (string command) {
 		var w = command.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		var touches = new Touch[0];
 		switch (w.Length > 0 ? w[0] : "") {
 		case "fire":
 			rifle.fire (rifle.gameObject);
@@ -98,8 +98,8 @@ public class Scene {
 			zoom.zoomIn ();
 			break;
 		case "drag":
-			Frame (new Touch { position = new Vector2 (400, 240), deltaPosition = new Vector2 (float.Parse (w[1]), float.Parse (w[2])) });
-			return State ();
+			touches = new[] { new Touch { position = new Vector2 (400, 240), deltaPosition = new Vector2 (float.Parse (w[1]), float.Parse (w[2])) } };
+			break;
 		case "enter":
 			Engine.Send (zone, "OnTriggerEnter", player);
 			break;
@@ -114,7 +114,7 @@ public class Scene {
 			Console.WriteLine ("commands: " + Commands);
 			break;
 		}
-		Frame ();
+		Frame (touches);
 		return State ();
 	}
 
