@@ -44,10 +44,11 @@ public class smoothRotations : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-        // localEulerAngles reads 0 to 360, so a start pitch of -10 reads as 350. rotx and roty
-        // start at 0, so the view eases toward zero after loading.
-        xSmooth = transform.localEulerAngles.x;
-        ySmooth = transform.localEulerAngles.y;
+        // Update writes (-ySmooth, -xSmooth), so yaw seeds xSmooth and pitch ySmooth, both negated.
+        // localEulerAngles reads 0 to 360, so a start pitch of -10 reads as 350: DeltaAngle turns it
+        // back to -10. rotx and roty start at 0, so the view eases toward zero after loading.
+        xSmooth = -Mathf.DeltaAngle (0, transform.localEulerAngles.y);
+        ySmooth = -Mathf.DeltaAngle (0, transform.localEulerAngles.x);
     }
 
     void HandleZoomButton_Clicked_Event()

@@ -108,6 +108,11 @@ public class GameTests : IDisposable {
 		s.Run ("drag 0 1000");
 		s.Run ("wait 3");
 		Assert.Equal (310, s.view.transform.localEulerAngles.x, 2);
+		s = new Scene ();
+		s.view.transform.localEulerAngles = new Vector3 (-10, 30, 0);
+		s.Run ("wait 0.3");
+		Assert.InRange (s.view.transform.localEulerAngles.x, 350, 360);
+		Assert.InRange (s.view.transform.localEulerAngles.y, 0, 30);
 	}
 
 	[Fact]

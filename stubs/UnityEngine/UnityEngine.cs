@@ -307,6 +307,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Clamp (float value, float min, float max) => Math.Clamp (value, min, max);
+		public static float DeltaAngle (float current, float target) => ((target - current) % 360 + 540) % 360 - 180;
 
 		// A critically damped spring toward target, solved exactly over one frame.
 		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime) {
