@@ -73,17 +73,14 @@ public class shoot : MonoBehaviour {
 
 
 
-			Vector3 heading = hit.point - Camera.main.transform.position;
-			float distance = heading.magnitude;
 			
 			
-			distance = distance/10f - 3.6f;
 			yield return new WaitForSeconds(0.1f);
 			if(hit.collider.gameObject.tag.Equals("Terrorist") || hit.collider.gameObject.tag.Equals("TerroristHead"))
 			{
 				Vector3 forward = Camera.main.transform.TransformDirection(Vector3.forward);
 
-				GameObject clone = (GameObject)Instantiate(blood,hit.point,Quaternion.LookRotation(-forward));
+				GameObject clone = Instantiate(blood,hit.point,Quaternion.LookRotation(-forward));
 				
 				
 				clone.SetActive(true);
@@ -159,17 +156,14 @@ public class shoot : MonoBehaviour {
 
 
 
-										Vector3 heading = hit.point - Camera.main.transform.position;
-										float distance = heading.magnitude;
 
 					
-										distance = distance / 10f - 3.6f;
 					
 										if (hit.collider.gameObject.tag.Equals ("Terrorist") || hit.collider.gameObject.tag.Equals ("TerroristHead")) {
 												Vector3 forward = Camera.main.transform.TransformDirection (Vector3.forward);
 							
 
-												GameObject clone = (GameObject)Instantiate (blood, hit.point, Quaternion.LookRotation (-forward));
+												GameObject clone = Instantiate (blood, hit.point, Quaternion.LookRotation (-forward));
 					
 					
 												clone.SetActive (true);

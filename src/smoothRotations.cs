@@ -63,7 +63,6 @@ public class smoothRotations : MonoBehaviour {
         speed = Constants.senstivity;
 			if(Input.touchCount>0 && !Constants.gamepause && !Constants.gamecomplete && !Constants.gameover)
 			{
-				UnityEngine.EventSystems.EventSystem currOne = UnityEngine.EventSystems.EventSystem.current;
 				for(int i =0; i<Input.touchCount; i++)
 				{
 					Touch t = Input.GetTouch(i);

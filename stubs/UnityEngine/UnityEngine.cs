@@ -345,12 +345,6 @@ namespace UnityEngine.UI {
 	public class Button : Behaviour { }
 }
 
-namespace UnityEngine.EventSystems {
-	public class EventSystem : Behaviour {
-		public static EventSystem current;
-	}
-}
-
 namespace UnityEngine.SceneManagement {
 	public static class SceneManager { }
 }
