@@ -19,13 +19,13 @@ public class levelController : MonoBehaviour {
 	public void  CreateLevel(int levelNumber)
 	{
 
-		GameObject tobeInstantiatedObj = Levels[levelNumber - 1];
+		GameObject selectedLevel = Levels[levelNumber - 1];
 		for(int i = 0;i < Levels.Length; i++)
 			{
 			Levels[i].SetActive(false);
 			}
 		
-				tobeInstantiatedObj.SetActive(true);
+				selectedLevel.SetActive(true);
 			SetTarget (levelNumber);
 		setTime (levelNumber);
 
@@ -81,42 +81,42 @@ public class levelController : MonoBehaviour {
 	/// Also takes the level number; the result is in seconds. A level outside 1 to 10 keeps its
 	/// number as the time.
 	/// </summary>
-	public void setTime(int targetKills)
+	public void setTime(int timeRemaining)
 	{
-		switch(targetKills)
+		switch(timeRemaining)
 		{
 		case 1:
-			targetKills = 61;
+			timeRemaining = 61;
 			break;
 		case 2:
-			targetKills =66;
+			timeRemaining =66;
 			break;
 		case 3:
-			targetKills = 71;
+			timeRemaining = 71;
 			break;
 		case 4:
-			targetKills = 80;
+			timeRemaining = 80;
 			break;
 		case 5:
-			targetKills = 60;
+			timeRemaining = 60;
 			break;
 		case 6:
-			targetKills = 86;
+			timeRemaining = 86;
 			break;
 		case 7:
-			targetKills = 91;
+			timeRemaining = 91;
 			break;
 		case 8:
-			targetKills = 200;
+			timeRemaining = 200;
 			break;
 		case 9 :
-			targetKills = 200;
+			timeRemaining = 200;
 			break;
 		case 10:
-			targetKills = 200;
+			timeRemaining = 200;
 			break;
 		}
-		Constants.timeRemaining = targetKills;
+		Constants.timeRemaining = timeRemaining;
 		Debug.Log ("Time Remainin" + Constants.timeRemaining);
 	}
 
