@@ -21,7 +21,7 @@ public class Scene {
 	public Scene () {
 		Engine.NewScene ();
 		level = new GameObject ("Level Controller").AddComponent<levelController> ();
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < Levels.Length; i++)
 			Levels[i] = new GameObject ("Level" + (i + 1));
 		level.Levels = Levels;
 		var main = new GameObject ("Main Camera") { tag = "MainCamera" };
@@ -61,7 +61,7 @@ public class Scene {
 		s.blood = blood;
 		s.fireSound = new AudioClip ();
 		s.bullets = new Image[15];
-		for (int i = 0; i < 15; i++)
+		for (int i = 0; i < s.bullets.Length; i++)
 			s.bullets[i] = new GameObject (name + " Bullet" + i).AddComponent<Image> ();
 		return s;
 	}

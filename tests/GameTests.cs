@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One short test a job, each on the scene that example/ builds, driven as the program drives it.
+// Each test runs on the scene that example/ builds, driven as the program drives it.
 public class GameTests : IDisposable {
 	Scene scene;
 
@@ -31,7 +31,7 @@ public class GameTests : IDisposable {
 	public void LevelSetsItsTargetAndTime () {
 		Constants.SelfDead = true;
 		var s = Start (3);
-		Assert.Equal (new[] { 2 }, Enumerable.Range (0, 10).Where (i => s.Levels[i].activeSelf));
+		Assert.Equal (new[] { 2 }, Enumerable.Range (0, s.Levels.Length).Where (i => s.Levels[i].activeSelf));
 		Assert.Equal (8, Constants.targetKills);
 		Assert.Equal (71, Constants.timeRemaining);
 		Assert.False (Constants.SelfDead);
@@ -46,7 +46,7 @@ public class GameTests : IDisposable {
 	public void BodyShotKillsAndThePlaneGoesAfterThreeSeconds () {
 		var s = Start ();
 		s.Run ("fire");
-		Assert.Equal (new[] { 14 }, Enumerable.Range (0, 15).Where (i => !s.rifle.bullets[i].enabled));
+		Assert.Equal (new[] { 14 }, Enumerable.Range (0, s.rifle.bullets.Length).Where (i => !s.rifle.bullets[i].enabled));
 		Assert.True (Playing ("Death"));
 		Assert.Equal (9.8, GameObject.Find ("Blood(Clone)").transform.position.z, 3);
 		s.Run ("wait 2.9");

@@ -116,16 +116,16 @@ namespace UnityEngine {
 	}
 
 	public class Transform : Component {
-		Transform up;
+		Transform parentTransform;
 		Vector3 angles;
 		internal List<Transform> children = new List<Transform> ();
 		public Vector3 position;
 
 		public Transform parent {
-			get => up;
+			get => parentTransform;
 			set {
-				up?.children.Remove (this);
-				up = value;
+				parentTransform?.children.Remove (this);
+				parentTransform = value;
 				value?.children.Add (this);
 			}
 		}
