@@ -237,7 +237,6 @@ namespace UnityEngine {
 		public float this[int i] => i == 0 ? x : i == 1 ? y : z;
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
-		public static Vector3 operator - (Vector3 a, Vector3 b) => a + -b;
 		public static Vector3 operator - (Vector3 a) => a * -1;
 		public static Vector3 operator * (Vector3 a, float k) => new Vector3 (a.x * k, a.y * k, a.z * k);
 	}
